@@ -165,10 +165,14 @@ namespace B3.LicensingKit
 		{
 			using (RegistryKey key = Registry.CurrentUser.CreateSubKey(@"Software\" + registryRoot + @"\Trial" + this.TrialVersion))
 			{
+				string started = key.GetValue("Started") as string;
 				// The first start stores its date.
-				if (key.GetValue("Started") == null)
-					key.SetValue("Started", DateTime.Today.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture));
-				if (DateTime.Today >= DateTime.ParseExact((string)key.GetValue("Started"), "yyyy-MM-dd", CultureInfo.InvariantCulture).AddDays(this.TrialLength))
+				if (started == null)
+				{
+					started = DateTime.Today.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
+					key.SetValue("Started", started);
+				}
+				if (DateTime.Today >= DateTime.ParseExact(started, "yyyy-MM-dd", CultureInfo.InvariantCulture).AddDays(this.TrialLength))
 					throw new InvalidOperationException("The " + this.TrialLength + "-day trial has ended.");
 			}
 		}
